@@ -147,6 +147,8 @@ public class Carselection : MonoBehaviour {
 		        }
             else
             {
+                Buttons[0].SetActive(false);
+                Buttons[1].SetActive(true);
             }
             
 		}
