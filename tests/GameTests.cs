@@ -276,8 +276,10 @@ public class LevelTests : Game {
 	[Fact]
 	public void FinishCountsOncePerLevelLoad ()
 	{
+		Advertisement.ready = true;
 		Player.Load (2);
 		Do ("finish", "finish", "wait 3");
+		Assert.Single (Printed ().Split ('\n'), l => l == "[Unity Ads] video shown");
 		Assert.Equal (500, PlayerPrefs.GetInt ("Coins"));
 	}
 
