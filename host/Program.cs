@@ -51,7 +51,8 @@ public static class Program {
 
 	static void Show ()
 	{
-		Console.WriteLine ("scene " + Application.loadedLevel + ", time scale " + Time.timeScale.ToString (CultureInfo.InvariantCulture) + ", volume " + AudioListener.volume);
+		Console.WriteLine ("scene " + Application.loadedLevel + ", time scale " + Time.timeScale.ToString (CultureInfo.InvariantCulture) + ", volume " + AudioListener.volume
+			+ ", RCC steering wheel " + RCC_Settings.Instance.useSteeringWheelForSteering + ", accelerometer " + RCC_Settings.Instance.useAccelerometerForSteering);
 		foreach (GameObject g in Player.objects.Where (g => g.activeSelf)) {
 			string line = "  " + g.name, position = g.transform.position.ToString (), rotation = g.transform.rotation.eulerAngles.ToString ();
 			if (position != new Vector3 ().ToString ())
