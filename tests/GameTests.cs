@@ -43,7 +43,7 @@ public abstract class Game : IDisposable {
 
 	protected static bool Shown (string name) { return Obj (name).activeSelf; }
 
-	protected static float Slider (string name) { return Obj (name).GetComponent<Slider> ().value; }
+	protected static float SliderValue (string name) { return Obj (name).GetComponent<Slider> ().value; }
 
 	// What the game printed since the last call.
 	protected string Printed ()
@@ -192,19 +192,19 @@ public class CarSelectionTests : Game {
 		Do ("wait 0.02");
 		Assert.Equal ("1500", Obj ("coins label").GetComponent<Text> ().text);
 		Assert.True (Shown ("car 0") && Shown ("select button") && !Shown ("previous button"));
-		Assert.Equal (0.1f, Slider ("speed slider"));
+		Assert.Equal (0.1f, SliderValue ("speed slider"));
 		Do ("click Carselection Next");
 		Assert.True (Shown ("car 1") && !Shown ("car 0") && Shown ("price car 1") && Shown ("previous button"));
 		Assert.True (Shown ("unlock button") && !Shown ("select button"));
-		Assert.Equal (0.35f, Slider ("accel slider"));
+		Assert.Equal (0.35f, SliderValue ("accel slider"));
 		Do ("click Carselection unlock");
 		Assert.True (Shown ("shop"));
 		Do ("click Carselection Next");
 		Assert.True (Shown ("price car 2") && !Shown ("price car 1") && Shown ("select button") && !Shown ("unlock button"));
-		Assert.Equal (0.68f, Slider ("agility slider"));
+		Assert.Equal (0.68f, SliderValue ("agility slider"));
 		Do ("click Carselection Next");
 		Assert.True (Shown ("car 3") && !Shown ("next button") && Shown ("unlock button"));
-		Assert.Equal (1f, Slider ("energy slider"));
+		Assert.Equal (1f, SliderValue ("energy slider"));
 	}
 
 	[Fact]
@@ -214,7 +214,7 @@ public class CarSelectionTests : Game {
 		Player.Load (1);
 		Do ("click Carselection Next", "click Carselection Next", "click Carselection Next", "click Carselection Previous");
 		Assert.True (Shown ("car 2") && Shown ("next button") && Shown ("select button") && Shown ("price car 2"));
-		Assert.Equal (0.67f, Slider ("recharge slider"));
+		Assert.Equal (0.67f, SliderValue ("recharge slider"));
 		Do ("click Carselection Previous");
 		Assert.True (Shown ("unlock button") && !Shown ("select button") && Shown ("price car 1"));
 		Do ("click Carselection Previous");
