@@ -39,11 +39,11 @@ public class ChainController : MonoBehaviour {
 			
 			// The blasts are placed on the fire1 and fire2 objects found by name in Start, so both
 			// must exist in the scene.
-			clonefire1 =(GameObject) Instantiate(Resources.Load("blast")) as GameObject;
+			clonefire1 =(GameObject) Instantiate(Resources.Load("blast"));
 			clonefire1.transform.position = fire1.transform.position;
 			clonefire1.transform.rotation = fire1.transform.rotation;
 			
-			clonefire2 =(GameObject) Instantiate(Resources.Load("blast")) as GameObject;
+			clonefire2 =(GameObject) Instantiate(Resources.Load("blast"));
 			clonefire2.transform.position = fire2.transform.position;
 			clonefire2.transform.rotation = fire2.transform.rotation;
 			
