@@ -15,17 +15,17 @@ public class Spawner : MonoBehaviour {
 		if (AppController.GoToLevel == 0 || AppController.GoToLevel == 2 || AppController.GoToLevel == 7 ||AppController.GoToLevel == 9) {
 			vehicle [Carselection.count].SetActive (true);
 			vehicle [Carselection.count].transform.position = startPoint [0].transform.position;
-			vehicle [Carselection.count].transform.rotation = startPoint [0].transform.rotation;;
+			vehicle [Carselection.count].transform.rotation = startPoint [0].transform.rotation;
 
 		}
 		else if(AppController.GoToLevel == 1 || AppController.GoToLevel == 3 || AppController.GoToLevel == 6){
 			vehicle [Carselection.count].SetActive (true);
 			vehicle [Carselection.count].transform.position = startPoint [1].transform.position;
-			vehicle [Carselection.count].transform.rotation = startPoint [1].transform.rotation;;
+			vehicle [Carselection.count].transform.rotation = startPoint [1].transform.rotation;
 		}else if(AppController.GoToLevel == 4 || AppController.GoToLevel == 5 || AppController.GoToLevel == 8){
 			vehicle [Carselection.count].SetActive (true);
 			vehicle [Carselection.count].transform.position = startPoint [2].transform.position;
-			vehicle [Carselection.count].transform.rotation = startPoint [2].transform.rotation;;
+			vehicle [Carselection.count].transform.rotation = startPoint [2].transform.rotation;
 		}
 	}
 
